@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker 4. Each call to on shows it and sends "four" to sendstat, including repeat calls.
+/// </summary>
+public class Scr_Status4 : MonoBehaviour
+{
+    public Renderer rend;
+    bool stopchecking;
+    public GameObject sendstat;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        rend.enabled = false;
+        stopchecking = false;
+    }
+
+    public void on()
+    {
+        rend.enabled = true;
+        sendstat.SendMessage("four");
+    }
+}
