@@ -75,8 +75,8 @@ public class Scr_RSDetect : MonoBehaviour
         }
 
 
-        // beamlock is set only once tutcount reaches -1. StopBeam2 decrements only when tutcount
-        // is exactly 0, and tutcount starts at 2.
+        // beamlock is set once tutcount reaches -1. tutcount starts at 2 and StopBeam2 lowers it
+        // after each of the first three contacts, so the beam shows for those three only.
         if(tutcount <= -1 && !beamlock)
         {
             beamlock = true;
@@ -167,7 +167,7 @@ public class Scr_RSDetect : MonoBehaviour
     {
         yield return new WaitForSeconds(4f);
 
-        if (_target != null && tutcount == 0)
+        if (_target != null && tutcount >= 0)
         {
             tutcount = tutcount - 1;
         }
