@@ -57,8 +57,8 @@ public class Scr_LBRB : MonoBehaviour
 
     private void FixedUpdate()
     {
-        // returning was set by the previous step's zoom-out branch. So every zoomed-out step
-        // restarts MoveTowards from this fixed point.
+        // returning is set once a zoomed-out step has brought the rig to original2. From then on
+        // the rig is held at this fixed point.
         if (returning)
         {
             (transform).position = new Vector3(-1.2f, 0.73f, 2.66f);
@@ -113,7 +113,7 @@ public class Scr_LBRB : MonoBehaviour
             par_zoom = 0;
             float speed = 15 * Time.deltaTime;
             transform.position = Vector3.MoveTowards(transform.position, original2.position, speed);
-            returning = true;
+            returning = transform.position == original2.position;
         }
     }
 

@@ -18,6 +18,12 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
+        // Equal when less than 1e-5 apart, so a position that MoveTowards has brought home compares equal.
+        public static bool operator ==(Vector3 a, Vector3 b) => Distance(a, b) < 1e-5f;
+        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+        public override bool Equals(object other) => other is Vector3 v && (x, y, z) == (v.x, v.y, v.z);
+        public override int GetHashCode() => (x, y, z).GetHashCode();
+
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
 

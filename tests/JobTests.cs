@@ -107,10 +107,10 @@ public class JobTests
         Near(Find("player2").transform.position, capture.position);
 
         Input.SetKey("1", true);
-        Engine.Step(2);
+        Engine.Step(5);
         Assert.Equal(0, rig.GetFloat("par_zoom"));
         Near(Find("original2").transform.position, capture.position);
-        Engine.Step(93);
+        Engine.Step(90);
         Assert.Equal(0, rig.GetFloat("par_zoom"));
         Engine.Step(10);
         Assert.Equal(1, rig.GetFloat("par_zoom"));
