@@ -61,7 +61,7 @@ public class Scr_LBRB : MonoBehaviour
         // the rig is held at this fixed point.
         if (returning)
         {
-            (transform).position = new Vector3(-1.2f, 0.73f, 2.66f);
+            transform.position = new Vector3(-1.2f, 0.73f, 2.66f);
         }
 
         if (LBbool)
