@@ -32,8 +32,7 @@ public class Scr_Event4Jar : MonoBehaviour
 
         if (audiosource.isPlaying)
         {
-            AudioSource audio = GetComponent<AudioSource>();
-            audio.Pause();
+            GetComponent<AudioSource>().Pause();
         }
     }
 
@@ -54,8 +53,7 @@ public class Scr_Event4Jar : MonoBehaviour
             // stays inside.
             if (!audiosource.isPlaying)
             {
-                AudioSource audio = GetComponent<AudioSource>();
-                audio.Play();
+                GetComponent<AudioSource>().Play();
             }
         }
     }
